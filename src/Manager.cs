@@ -357,7 +357,7 @@ public class Manager: MonoBehaviour {
 			break;
 			
 		case 2:
-			nose = woodsound;
+			nose = stonesound;
 			break;
 			
 		case 3:
