@@ -272,15 +272,15 @@ public static class Scene
         foreach (Transform part in plasma.transform)
             part.tag = "Trail";
         GameObject deathnoise = Sound("deathnoise", "Enemy explosion");
-        int[][] waves = { new[] { 4, 4, 3 }, new[] { 5, 4, 3 }, new[] { 4, 5, 5 }, new[] { 0, 4, 3, 5 }, new[] { 1, 3, 4, 5 },
-            new[] { 0, 1, 3 }, new[] { 2, 0, 1, 3 }, new[] { 2, 2, 3, 4 }, new[] { 2, 1, 0, 3, 5 } };
+        int[][] waves = { new[] { 4, 4 }, new[] { 4, 5 }, new[] { 5, 4, 4 }, new[] { 3, 4, 5 }, new[] { 0, 4, 3 },
+            new[] { 1, 3, 5 }, new[] { 2, 0, 3 }, new[] { 2, 1, 3, 4 }, new[] { 2, 1, 0, 3, 5 } };
         m.ZWL = new GameObject[waves.Length];
         for (int i = 0; i < waves.Length; i++)
         {
             GameObject wave = m.ZWL[i] = Prefab("Wave " + i, 0, 0, 0);
             for (int k = 0; k < waves[i].Length; k++)
             {
-                float x = 7 + 3 * (k % 2), y = 60 - 18f * k / (waves[i].Length - 1);
+                float x = 7 + 3 * (k % 2), y = 58 - 11f * k / (waves[i].Length - 1);
                 GameObject enemy = Solid(k % 2 == 0 ? "Redship" : "BlueShip", wave, x, y, 0, 2, 1.5f);
                 enemy.tag = "Wizard";
                 EnemyShip e = enemy.AddComponent<EnemyShip>();
@@ -331,7 +331,7 @@ public static class Scene
             if (i == 2 || i == 4)
                 Trigger("Line", level, 1, 55, 22, 0.2f, null).tag = "Trail";
             if (i == 2)
-                Make("Pillar", Sprite("Pillar", level, 1, 42, 0), 1, 42, 0).AddComponent<cubelider>();
+                Cube("Pillar", level, 1, 42, false);
             if (i == 3)
             {
                 GameObject swinger = Solid("Swinger", level, 1, 49.66f, 0, 3, 3);
@@ -361,13 +361,8 @@ public static class Scene
         c.running = Texs("Mario running", 3);
         c.jump = Tex("Mario jumping");
         c.basetex = Tex("Mario standing");
-        for (int x = -10; x <= 0; x += 10)
-        {
-            GameObject ground = Make("Ground", Sprite("Ground", root, x, 49, 0), x, 49, 0);
-            Art(ground);
-            Box(ground, 1, 1);
-            ground.AddComponent<cubelider>().mariocube = true;
-        }
+        Cube("Ground", root, -10, 49, true);
+        Cube("Ground", root, 0, 49, true);
         GameObject bridge = Solid("Bridge", root, 12, 49.5f, 0, 1, 1);
         bridge.transform.localScale = new Vector3(14, 1, 1);
         bridge.AddComponent<Bridge>();
@@ -467,6 +462,12 @@ public static class Scene
         GameObject g = Sprite(name, parent, x, y, z);
         Box(g, width, height, depth);
         return g;
+    }
+
+    // A piece whose collider is a hidden cube under it (cubelider).
+    static void Cube(string name, GameObject parent, float x, float y, bool mariocube)
+    {
+        Solid(name, Sprite(name, parent, x, y, 0), x, y, 0, 1, 1).AddComponent<cubelider>().mariocube = mariocube;
     }
 
     static void Body(GameObject g, bool gravity) { g.AddComponent<Rigidbody>().useGravity = gravity; }
