@@ -316,7 +316,7 @@ public static class Scene
             Solid("Wall", level, 13, 49.66f, 0, 2, 26).AddComponent<WallVelocity>().y = -0.1f;
             Solid("Ceiling", level, 1, 61.66f, 0, 22, 2);
             Solid("Spikes", level, 1, 37.66f, 0, 22, 2).tag = "Wizard";
-            float[] goal = { 49.66f, 57, 57, 42, -100 };
+            float[] goal = { 49.66f, 57, 56, 42 };
             if (i < 4)
                 Trigger("Goal", level, 11.5f, goal[i], 1, 3, finished);
             if (i > 0)
