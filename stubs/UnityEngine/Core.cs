@@ -50,7 +50,6 @@ namespace UnityEngine
         public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-        public bool activeSelf { get { return active; } }
 
         // In play: not destroyed, and its own and its parents' active flags all set.
         internal bool inPlay { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.inPlay); } }

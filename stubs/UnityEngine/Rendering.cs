@@ -59,15 +59,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1;
         public bool playOnAwake = true;
-        public bool isPlaying;
+        // Nothing is heard: the host is told which clip starts.
+        public void Play() { Host.played.Add(this); }
 
-        public void Play()
-        {
-            isPlaying = true;
-            Host.played.Add(this);
-        }
-
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 
     public static class Screen
