@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -5,13 +6,14 @@ using Xunit;
 // Space Invaders, Helicopter and Zero Wing.
 public class ArcadeTests
 {
-    static GameObject Nearest(IEnumerable<GameObject> candidates, float x)
+    // The candidate with the least measure, or null.
+    static GameObject Least(IEnumerable<GameObject> candidates, Func<GameObject, float> measure)
     {
-        GameObject nearest = null;
+        GameObject least = null;
         foreach (GameObject g in candidates)
-            if (nearest == null || Mathf.Abs(g.transform.position.x - x) < Mathf.Abs(nearest.transform.position.x - x))
-                nearest = g;
-        return nearest;
+            if (least == null || measure(g) < measure(least))
+                least = g;
+        return least;
     }
 
     [Fact]
@@ -24,7 +26,7 @@ public class ArcadeTests
             for (int f = 0; f < 480 && !s.manager.succeeded; f++)
             {
                 GameObject ship = Session.Find("Spaceship");
-                GameObject target = Nearest(Session.Tagged("Wizard"), ship.transform.position.x);
+                GameObject target = Least(Session.Tagged("Wizard"), g => Mathf.Abs(g.transform.position.x - ship.transform.position.x));
                 s.Point(target.transform.position);
                 bool aimed = Mathf.Abs(target.transform.position.x - ship.transform.position.x) < 0.6f;
                 s.Do(f % 6 == 0 && aimed ? "press Space" : "release Space", "wait 0.02");
@@ -43,10 +45,7 @@ public class ArcadeTests
             s.Practise(3, 2);
             for (int f = 0; f < 490 && Session.Find("Spaceship") != null; f++)
             {
-                GameObject bomb = null;
-                foreach (GameObject g in Host.InPlay().FindAll(g => g.name == "Pow" && g.transform.position.y > 48.5f))
-                    if (bomb == null || g.transform.position.y < bomb.transform.position.y)
-                        bomb = g;
+                GameObject bomb = Least(Host.InPlay().FindAll(g => g.name == "Pow" && g.transform.position.y > 48.5f), g => g.transform.position.y);
                 if (bomb != null)
                     s.Point(bomb.transform.position);
                 s.game.Frames(1);
