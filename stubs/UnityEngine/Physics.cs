@@ -92,10 +92,10 @@ namespace UnityEngine
 
         internal static void Reset() { touching.Clear(); }
 
-        static List<BoxCollider> Boxes()
+        static List<BoxCollider> Boxes(List<GameObject> live)
         {
             List<BoxCollider> boxes = new List<BoxCollider>();
-            foreach (GameObject g in Host.InPlay())
+            foreach (GameObject g in live)
             {
                 BoxCollider c = g.GetComponent<BoxCollider>();
                 if (c != null && c.enabled)
@@ -108,7 +108,8 @@ namespace UnityEngine
         internal static void Step()
         {
             float dt = Time.fixedDeltaTime;
-            foreach (GameObject g in Host.InPlay())
+            List<GameObject> live = Host.InPlay();
+            foreach (GameObject g in live)
             {
                 Rigidbody body = g.rigidbody;
                 if (body == null)
@@ -123,7 +124,7 @@ namespace UnityEngine
                 body.velocity += a * dt;
                 g.transform.position += body.velocity * dt;
             }
-            List<BoxCollider> boxes = Boxes();
+            List<BoxCollider> boxes = Boxes(live);
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -194,7 +195,7 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             float best = float.MaxValue;
-            foreach (BoxCollider c in Boxes())
+            foreach (BoxCollider c in Boxes(Host.InPlay()))
             {
                 if (c.gameObject.layer == 2)
                     continue;
