@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 public class Game
@@ -13,6 +14,7 @@ public class Game
 
     public static void Main()
     {
+        PlayerPrefs.file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "Microgames", "PlayerPrefs.txt");
         Game game = new Game();
         for (string line; (line = Console.ReadLine()) != null;)
             game.Run(line);

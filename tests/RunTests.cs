@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -59,6 +60,27 @@ public class RunTests
             s.Do("wait 10");
             Assert.Equal("Game Over. Press Space.", s.manager.PressSpace.guiText.text);
             Assert.Equal(new[] { "New High Score! Score: 3", "-", "Score: 1" }, s.Shown("Score"));
+        }
+    }
+
+    [Fact]
+    public void AHighScoreOneStartSavedIsWhatTheNextStartReads()
+    {
+        PlayerPrefs.file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "PlayerPrefs.txt");
+        try
+        {
+            using (Session s = new Session())
+                Assert.Equal(new[] { "New High Score! Score: 1" }, s.Do("tap Space", "wait 15.2", "wait 11").Shown("Score"));
+            using (Session s = new Session())
+            {
+                Assert.Equal(new[] { "Score: 1" }, s.Do("tap Space", "wait 15.2", "wait 11").Shown("Score"));
+                Assert.DoesNotContain("Angry Beard", s.Transcript);
+            }
+        }
+        finally
+        {
+            Directory.Delete(Path.GetDirectoryName(PlayerPrefs.file), true);
+            PlayerPrefs.file = null;
         }
     }
 

@@ -27,7 +27,7 @@ namespace UnityEngine
         // The audio sources that started a clip since the host last emptied this list.
         public static readonly List<AudioSource> played = new List<AudioSource>();
 
-        // A new, empty world at time 0, with nothing held and nothing saved.
+        // A new, empty world at time 0, with nothing held and nothing saved but what the preferences file holds.
         public static void Reset()
         {
             objects.Clear();
@@ -37,7 +37,7 @@ namespace UnityEngine
             frame = 0;
             Input.Reset();
             Physics.Reset();
-            PlayerPrefs.ints.Clear();
+            PlayerPrefs.Load();
         }
 
         public static void Press(KeyCode key)

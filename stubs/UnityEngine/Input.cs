@@ -1,6 +1,8 @@
 // Stand-in for Unity's engine: input as the host gives it, game time, and the saved preferences.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -66,7 +68,26 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
+        // The file the values are kept in between plays, one "key=value" a line; null keeps them in memory only.
+        public static string file;
+
         public static int GetInt(string key, int defaultValue) { return ints.TryGetValue(key, out int value) ? value : defaultValue; }
-        public static void SetInt(string key, int value) { ints[key] = value; }
+
+        public static void SetInt(string key, int value)
+        {
+            ints[key] = value;
+            if (file == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
+        }
+
+        internal static void Load()
+        {
+            ints.Clear();
+            if (file != null && File.Exists(file))
+                foreach (string line in File.ReadAllLines(file))
+                    ints[line.Substring(0, line.LastIndexOf('='))] = int.Parse(line.Substring(line.LastIndexOf('=') + 1));
+        }
     }
 }
