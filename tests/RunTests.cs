@@ -66,7 +66,8 @@ public class RunTests
     [Fact]
     public void AHighScoreOneStartSavedIsWhatTheNextStartReads()
     {
-        PlayerPrefs.file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "PlayerPrefs.txt");
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        PlayerPrefs.file = Path.Combine(folder, "Microgames", "PlayerPrefs.txt");
         try
         {
             using (Session s = new Session())
@@ -79,7 +80,7 @@ public class RunTests
         }
         finally
         {
-            Directory.Delete(Path.GetDirectoryName(PlayerPrefs.file), true);
+            Directory.Delete(folder, true);
             PlayerPrefs.file = null;
         }
     }

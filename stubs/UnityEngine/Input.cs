@@ -78,7 +78,7 @@ namespace UnityEngine
             ints[key] = value;
             if (file == null)
                 return;
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
         }
 
