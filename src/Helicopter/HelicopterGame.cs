@@ -24,6 +24,8 @@ public class HelicopterGame : MonoBehaviour
         {
             level = Instantiate(easy, new Vector3(4.095638f, 34.64582f, 0.8149422f), easy.transform.rotation) as GameObject; //yay!
             level.transform.parent = transform;
+            obstacle.GetComponent<Velocity>().xyz = new Vector3(-0.2f, 0, 0);
+            obstacle.transform.localScale = new Vector3(1.646909f, 5.298263f, 1.446706f);
             float height = Random.Range(37.54025f, 55.29716f);
             GameObject Blah = Instantiate(obstacle, new Vector3(20.44942f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
             Blah.transform.parent = transform;
@@ -33,12 +35,10 @@ public class HelicopterGame : MonoBehaviour
             Blah.transform.parent = transform;
             Destroy(Blah, 7);
             delaynumber = 30;
-            obstacle.GetComponent<Velocity>().xyz = new Vector3(-0.2f, 0, 0);
-            obstacle.transform.localScale = new Vector3(1.646909f, 5.298263f, 1.446706f);
         }
         else if (difficulty == 1)
         {
-            level = Instantiate(easy, new Vector3(4.095638f, 34.64582f, 0.8149422f), easy.transform.rotation) as GameObject; //yay!
+            level = Instantiate(medium, new Vector3(4.095638f, 34.64582f, 0.8149422f), medium.transform.rotation) as GameObject; //yay!
             obstacle.GetComponent<Velocity>().xyz = new Vector3(-0.25f, 0, 0);
             obstacle.transform.localScale = new Vector3(1.646909f, 4.5f, 1.446706f);
             delaynumber = 32;
@@ -46,7 +46,7 @@ public class HelicopterGame : MonoBehaviour
         }
         else
         {
-            level = Instantiate(easy, new Vector3(4.095638f, 34.64582f, 0.8149422f), easy.transform.rotation) as GameObject; //yay!
+            level = Instantiate(hard, new Vector3(4.095638f, 34.64582f, 0.8149422f), hard.transform.rotation) as GameObject; //yay!
             obstacle.GetComponent<Velocity>().xyz = new Vector3(-0.3f, 0, 0);
             obstacle.transform.localScale = new Vector3(1.646909f, 2, 1.446706f);
             delaynumber = 15;
