@@ -166,7 +166,6 @@ public class MarioController : MonoBehaviour {
                 {
 
                     GetComponent<Rigidbody>().velocity = new Vector3(0, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z);
-                    GetComponent<Rigidbody>().AddForce(-force, 0, 0);
                 }
                 GetComponent<Rigidbody>().AddForce(-force, 0, 0);
                 notrun = false;
