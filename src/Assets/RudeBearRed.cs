@@ -203,7 +203,7 @@ public class RudeBearRed : MonoBehaviour {
     }
     void detag() { RUN.tag = "Wizard"; PKMN.tag = "Wizard"; ITEM.tag = "Wizard"; FIGHT.tag = "Wizard";poundoption.tag = "Wizard"; hazeoption.tag = "Wizard"; swaggeroption.tag = "Wizard";
     slashoption.tag = "Wizard"; fluteob.tag = "Wizard"; awakeningob.tag = "Wizard"; cancelob.tag = "Wizard";
-    RBob.tag = "Wizard"; Sheepob.tag = "Wizard"; RBob.layer = 2; Sheep.layer = 2;
+    RBob.tag = "Wizard"; Sheepob.tag = "Wizard"; RBob.layer = 2; Sheepob.layer = 2;
         RUN.layer = 2; PKMN.layer = 2; ITEM.layer = 2; FIGHT.layer = 2;
         poundoption.layer = 2; hazeoption.layer = 2; swaggeroption.layer = 2; slashoption.layer = 2;
         fluteob.layer = 2; awakeningob.layer = 2; cancelob.layer = 2;
