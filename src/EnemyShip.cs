@@ -28,9 +28,9 @@ public class EnemyShip : MonoBehaviour {
 		}
 	}
 	
-	void OnCollisionEnter(Collision Blah) {
-		if (Blah.collider.name == "Bullet") {
-			Destroy(Blah.collider.transform.parent.gameObject);
+	void OnCollisionEnter(Collision Hit) {
+		if (Hit.collider.name == "Bullet") {
+			Destroy(Hit.collider.transform.parent.gameObject);
 			GameObject badoom = Instantiate(deathnoise,Camera.main.transform.position,deathnoise.transform.rotation) as GameObject;
 			badoom.transform.parent = transform.parent.parent;
 			Destroy(badoom, 2.0f);

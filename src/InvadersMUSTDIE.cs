@@ -22,9 +22,9 @@ public class InvadersMUSTDIE : MonoBehaviour {
         count = -1; //To compensate for easy initial toggle
         tag = "Wizard";
         spawntime = Time.time;
-        foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Manager"))
+        foreach (GameObject manager in GameObject.FindGameObjectsWithTag("Manager"))
         {
-            difficulty = Blah.GetComponent<Manager>().difficulty;
+            difficulty = manager.GetComponent<Manager>().difficulty;
             break;
         }
         if (difficulty == 0)
@@ -61,10 +61,10 @@ public class InvadersMUSTDIE : MonoBehaviour {
         {
             if (Random.Range(0.0f, 1000.0f) < 1.2f* shootfrequency * step)
             {
-                GameObject Blah = Instantiate(projectile, actionpoint.transform.position, projectile.transform.rotation) as GameObject; //yay!
-                Blah.transform.parent = transform.parent;
-                Blah.GetComponent<Velocity>().xyz = new Vector3(0, -shootvelocity/1.2f * step, 0);
-                Destroy(Blah, 2);
+                GameObject pow = Instantiate(projectile, actionpoint.transform.position, projectile.transform.rotation) as GameObject; //yay!
+                pow.transform.parent = transform.parent;
+                pow.GetComponent<Velocity>().xyz = new Vector3(0, -shootvelocity/1.2f * step, 0);
+                Destroy(pow, 2);
             }
         }
         count++;
@@ -100,14 +100,14 @@ public class InvadersMUSTDIE : MonoBehaviour {
         }
 
     }
-    void OnCollisionEnter(Collision Blah)
+    void OnCollisionEnter(Collision Hit)
     {
-        if (Blah.collider.name == "Bullet")
+        if (Hit.collider.name == "Bullet")
         {
-            Destroy(Blah.collider.transform.parent.gameObject);
-            GameObject Blah2 = Instantiate(deathnoise, Camera.main.transform.position, deathnoise.transform.rotation) as GameObject; //yay!
-            Blah2.transform.parent = transform.parent.parent;
-            Destroy(Blah2, 2);
+            Destroy(Hit.collider.transform.parent.gameObject);
+            GameObject noise = Instantiate(deathnoise, Camera.main.transform.position, deathnoise.transform.rotation) as GameObject; //yay!
+            noise.transform.parent = transform.parent.parent;
+            Destroy(noise, 2);
             hp--;
             if (hp == 0)
             {
@@ -118,17 +118,17 @@ public class InvadersMUSTDIE : MonoBehaviour {
     void OnDestroy()
     {
         bool check = false;
-        foreach(GameObject Blah in GameObject.FindGameObjectsWithTag("Wizard"))
+        foreach(GameObject wizard in GameObject.FindGameObjectsWithTag("Wizard"))
         {
             check = true;
             break;
         }
         if (!check)
         {
-            foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Manager"))
+            foreach (GameObject manager in GameObject.FindGameObjectsWithTag("Manager"))
             {
                 print("Win");
-                Blah.GetComponent<Manager>().succeeded = true;
+                manager.GetComponent<Manager>().succeeded = true;
                 break;
             }
         }

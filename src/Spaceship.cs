@@ -13,19 +13,19 @@ public class Spaceship : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyDown("space") || Input.GetMouseButtonDown(0))
         {
-            GameObject Blah = Instantiate(projectile, actionpoint.transform.position, projectile.transform.rotation) as GameObject; //yay!
-            Blah.transform.parent = transform.parent;
-            Destroy(Blah, 1);
+            GameObject bullet = Instantiate(projectile, actionpoint.transform.position, projectile.transform.rotation) as GameObject; //yay!
+            bullet.transform.parent = transform.parent;
+            Destroy(bullet, 1);
         }
 	}
-    void OnCollisionEnter(Collision Blah)
+    void OnCollisionEnter(Collision Hit)
     {
-        if (Blah.collider.name == "Pow")
+        if (Hit.collider.name == "Pow")
         {
             GameObject Soundobj = Instantiate(blowupsound, Camera.main.transform.position, blowupsound.transform.rotation) as GameObject; //yay!
             Soundobj.transform.parent = transform.parent;
             Destroy(Soundobj, 2);
-            Destroy(Blah.collider.transform.parent.gameObject);
+            Destroy(Hit.collider.transform.parent.gameObject);
             Destroy(gameObject);
         }
     }

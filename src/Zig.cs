@@ -13,13 +13,13 @@ public class Zig : MonoBehaviour {
 		cooldown = 0;
 	}
 
-	void OnCollisionEnter(Collision Blah) {
-		if (Blah.collider.name == "Pow" || Blah.collider.name == "Redship" || Blah.collider.name == "BlueShip" || Blah.collider.name == "Pipe" || Blah.collider.name == "Orb") {
+	void OnCollisionEnter(Collision Hit) {
+		if (Hit.collider.name == "Pow" || Hit.collider.name == "Redship" || Hit.collider.name == "BlueShip" || Hit.collider.name == "Pipe" || Hit.collider.name == "Orb") {
 			GameObject badoom = Instantiate(blowupsound,Camera.main.transform.position,blowupsound.transform.rotation) as GameObject;
 			badoom.transform.parent = transform.parent;
 			Destroy(badoom, 2.0f);
-			if (Blah.collider.tag == "Trail") {
-				Destroy(Blah.collider.transform.parent.gameObject);
+			if (Hit.collider.tag == "Trail") {
+				Destroy(Hit.collider.transform.parent.gameObject);
 			}
 			Destroy(gameObject);
 		}

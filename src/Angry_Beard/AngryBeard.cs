@@ -33,9 +33,9 @@ public class AngryBeard : MonoBehaviour {
             break;
         }
         cloudkill = false;
-        foreach(GameObject Blah in GameObject.FindGameObjectsWithTag("Manager"))
+        foreach(GameObject manager in GameObject.FindGameObjectsWithTag("Manager"))
         {
-            Manager = Blah;
+            Manager = manager;
             break;
         }
 	}
@@ -62,11 +62,11 @@ public class AngryBeard : MonoBehaviour {
         yield return new WaitForSeconds(0.8f);
         if (clouding)
         {
-            foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Bear"))
+            foreach (GameObject bear in GameObject.FindGameObjectsWithTag("Bear"))
             {
-                if (int.Parse(Blah.name) == 1 + int.Parse(name))
+                if (int.Parse(bear.name) == 1 + int.Parse(name))
                 {
-                    Blah.GetComponent<AngryBeard>().started = true;
+                    bear.GetComponent<AngryBeard>().started = true;
                 }
             }
         }
@@ -96,17 +96,17 @@ public class AngryBeard : MonoBehaviour {
             }
         }
 	}
-    void OnCollisionEnter(Collision Blah)
+    void OnCollisionEnter(Collision Hit)
     {
         Manager.GetComponent<Manager>().playsound(4, transform.position);
         if (clouding)
         {
             clouding = false;
-            foreach (GameObject Blah2 in GameObject.FindGameObjectsWithTag("Bear"))
+            foreach (GameObject bear in GameObject.FindGameObjectsWithTag("Bear"))
             {
-                if (int.Parse(Blah2.name) == 1 + int.Parse(name))
+                if (int.Parse(bear.name) == 1 + int.Parse(name))
                 {
-                    Blah2.GetComponent<AngryBeard>().started = true;
+                    bear.GetComponent<AngryBeard>().started = true;
                     break;
                 }
             }
@@ -148,8 +148,8 @@ public class AngryBeard : MonoBehaviour {
                 if (count == 10)
                 {
                     count = 0;
-                    GameObject Blah = Instantiate(trail, transform.position + new Vector3(0, 0, 0.01f), trail.transform.rotation) as GameObject; //yay!
-                    Blah.transform.parent = catapult.transform;
+                    GameObject cloud = Instantiate(trail, transform.position + new Vector3(0, 0, 0.01f), trail.transform.rotation) as GameObject; //yay!
+                    cloud.transform.parent = catapult.transform;
                 }
             }
             else

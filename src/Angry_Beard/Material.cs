@@ -23,16 +23,16 @@ public class Material : MonoBehaviour {
         {
             threshold = 20;
         }
-        foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Manager"))
+        foreach (GameObject manager in GameObject.FindGameObjectsWithTag("Manager"))
         {
-            Manager = Blah;
+            Manager = manager;
             break;
         }
 	}
-    void OnCollisionStay(Collision Blah)
+    void OnCollisionStay(Collision Hit)
     {
         int integ = 0;
-        foreach (ContactPoint contact in Blah.contacts)
+        foreach (ContactPoint contact in Hit.contacts)
         {
             if(contact.otherCollider.name == "Block")
             {
@@ -41,9 +41,9 @@ public class Material : MonoBehaviour {
         }
         blockpile = integ;
     }
-    void OnCollisionEnter(Collision Blah)
+    void OnCollisionEnter(Collision Hit)
     {
-        if (Blah.relativeVelocity.magnitude > 2.5)
+        if (Hit.relativeVelocity.magnitude > 2.5)
         {
             if (GetComponent<BoxCollider>().material.name == "Wood (Instance)")
             {
@@ -58,7 +58,7 @@ public class Material : MonoBehaviour {
                 Manager.GetComponent<Manager>().playsound(2, transform.position);
             }
         }
-        if (Blah.relativeVelocity.magnitude > threshold)
+        if (Hit.relativeVelocity.magnitude > threshold)
         {
             Destroy(gameObject);
         }

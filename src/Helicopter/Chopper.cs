@@ -13,9 +13,9 @@ public class Chopper : MonoBehaviour {
         counter = 0;
         frame = 0;
         crashed = false;
-	    foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Manager"))
+	    foreach (GameObject manager in GameObject.FindGameObjectsWithTag("Manager"))
         {
-            Manager = Blah;
+            Manager = manager;
             break;
         }
         Manager.GetComponent<Manager>().succeeded = true;
@@ -30,15 +30,15 @@ public class Chopper : MonoBehaviour {
             transform.parent.GetComponent<HelicopterGame>().over = true;
             Destroy(gameObject.constantForce);
             Destroy(gameObject.rigidbody);
-            foreach (GameObject Blah in GameObject.FindGameObjectsWithTag("Wizard"))
+            foreach (GameObject hazard in GameObject.FindGameObjectsWithTag("Wizard"))
             {
-                if (Blah.name == "Obstacle(Clone)")
+                if (hazard.name == "Obstacle(Clone)")
                 {
-                    Blah.GetComponent<Velocity>().enabled = false;
+                    hazard.GetComponent<Velocity>().enabled = false;
                 }
-                if (Blah.GetComponent<greenwall>())
+                if (hazard.GetComponent<greenwall>())
                 {
-                    Blah.GetComponent<greenwall>().enabled = false;
+                    hazard.GetComponent<greenwall>().enabled = false;
                 }
             }
             Manager.GetComponent<Manager>().playsound(3, Camera.main.transform.position);

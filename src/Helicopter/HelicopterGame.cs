@@ -27,13 +27,13 @@ public class HelicopterGame : MonoBehaviour
             obstacle.GetComponent<Velocity>().xyz = new Vector3(-0.2f, 0, 0);
             obstacle.transform.localScale = new Vector3(1.646909f, 5.298263f, 1.446706f);
             float height = Random.Range(37.54025f, 55.29716f);
-            GameObject Blah = Instantiate(obstacle, new Vector3(20.44942f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
-            Blah.transform.parent = transform;
-            Destroy(Blah, 7);
+            GameObject newobstacle = Instantiate(obstacle, new Vector3(20.44942f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
+            newobstacle.transform.parent = transform;
+            Destroy(newobstacle, 7);
             height = Random.Range(37.54025f, 55.29716f);
-            Blah = Instantiate(obstacle, new Vector3(12f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
-            Blah.transform.parent = transform;
-            Destroy(Blah, 7);
+            newobstacle = Instantiate(obstacle, new Vector3(12f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
+            newobstacle.transform.parent = transform;
+            Destroy(newobstacle, 7);
             delaynumber = 30;
         }
         else if (difficulty == 1)
@@ -65,9 +65,9 @@ public class HelicopterGame : MonoBehaviour
                 {
                     delay = 0;
                     float height = Random.Range(37.54025f, 55.29716f);
-                    GameObject Blah = Instantiate(obstacle, new Vector3(25.44942f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
-                    Blah.transform.parent = transform;
-                    Destroy(Blah, 7);
+                    GameObject newobstacle = Instantiate(obstacle, new Vector3(25.44942f, height, 0.7658777f), obstacle.transform.rotation) as GameObject; //yay!
+                    newobstacle.transform.parent = transform;
+                    Destroy(newobstacle, 7);
                 }
             }
         }
