@@ -252,20 +252,20 @@ public class Manager: MonoBehaviour {
 			break;
 			case 5:
 				world = Instantiate(ZeroWing, new Vector3(-5.340867f, 51.20888f, -19.77288f), ZeroWing.transform.rotation) as GameObject;
-				int levelzz = 3*difficulty+Random.Range(0,3);
-				GameObject ZWworld = Instantiate(ZWL[levelzz], Vector3.zero, ZeroWing.transform.rotation) as GameObject;
+				int zerowinglevel = 3*difficulty+Random.Range(0,3);
+				GameObject ZWworld = Instantiate(ZWL[zerowinglevel], Vector3.zero, ZeroWing.transform.rotation) as GameObject;
 				ZWworld.transform.parent = world.transform;
 				maincam.transform.position = new Vector3(-1.600978f, 52.78742f, -22.96062f);
 				break;
 			case 6:
 				world = Instantiate(RRRRRR, new Vector3(-1.560551f, 41.84143f, -13.47645f), RRRRRR.transform.rotation) as GameObject;
-				int levelzzz = Mathf.Min(2*difficulty+Random.Range(0,2), 4);
-				GameObject RRworld = Instantiate(RRL[levelzzz], Vector3.zero, RRRRRR.transform.rotation) as GameObject;
+				int rrrrrrlevel = Mathf.Min(2*difficulty+Random.Range(0,2), 4);
+				GameObject RRworld = Instantiate(RRL[rrrrrrlevel], Vector3.zero, RRRRRR.transform.rotation) as GameObject;
 				RRworld.transform.parent = world.transform;
 				maincam.transform.position = new Vector3(1.775461f, 49.6608f, -23.63477f);
 				break;
 			case 7:
-				world = Instantiate(Mario, new Vector3(0, 0, 0), RRRRRR.transform.rotation) as GameObject;
+				world = Instantiate(Mario, Vector3.zero, RRRRRR.transform.rotation) as GameObject;
 				if(difficulty == 1) {
 					GameObject effect = Instantiate(MarioD1,  Vector3.zero, RRRRRR.transform.rotation) as GameObject;
 					effect.transform.parent = world.transform;
@@ -281,23 +281,22 @@ public class Manager: MonoBehaviour {
 		Counter.GetComponent<GUIText>().enabled = true;
 	}
 	public void EndLevel() {
-		bool succ = succeeded;
 		Counter.GetComponent<GUIText>().material.color = Color.white;
 		Destroy(world);
 		score++;
-		bool yarp = true;
-		if(succ)
+		bool showcredits = true;
+		if(succeeded)
 			Speakerscreen();
 		else {
 			credits--;
 			if(credits>=0)
 				Continuescreen();
 			else {
-				yarp = false;
+				showcredits = false;
 				GameOver();
 			}
 		}
-		if(yarp) {
+		if(showcredits) {
 			Credits.GetComponent<GUIText>().text = (credits+1) + " Credit";
 			if(credits+1!=1)
 				Credits.GetComponent<GUIText>().text+="s";
@@ -346,34 +345,34 @@ public class Manager: MonoBehaviour {
 	}
 	public void playsound(int index, Vector3 position) {
 		walloff = true;
-		GameObject nose = gameObject;
+		GameObject sound = gameObject;
 		switch (index) {
 		case 0:
-			nose = icesound;
+			sound = icesound;
 			break;
 			
 		case 1:
-			nose = woodsound;
+			sound = woodsound;
 			break;
 			
 		case 2:
-			nose = stonesound;
+			sound = stonesound;
 			break;
 			
 		case 3:
-			nose = explosion;
+			sound = explosion;
 			break;
 		case 4:
-			nose = plop;
+			sound = plop;
 			break;
 		default:
-			nose = gameObject;
+			sound = gameObject;
 			break;
 		}
-		if(nose != gameObject) {
-			nose = Instantiate(nose, position, nose.transform.rotation) as GameObject;
-			nose.GetComponent<AudioSource>().pitch = Random.Range(0.9f,1.1f)*nose.GetComponent<AudioSource>().pitch;
-			Destroy(nose, 1);
+		if(sound != gameObject) {
+			sound = Instantiate(sound, position, sound.transform.rotation) as GameObject;
+			sound.GetComponent<AudioSource>().pitch = Random.Range(0.9f,1.1f)*sound.GetComponent<AudioSource>().pitch;
+			Destroy(sound, 1);
 		}
 	}
 	void Update () {
@@ -447,28 +446,28 @@ public class Manager: MonoBehaviour {
 			break;
 		case 5:
 			tempworld = Instantiate(ZeroWing, new Vector3(-5.340867f, 51.20888f, -19.77288f), ZeroWing.transform.rotation) as GameObject;
-			GameObject levelzz = Instantiate(ZWL[level], Vector3.zero, ZeroWing.transform.rotation) as GameObject;
-			levelzz.transform.parent = tempworld.transform;
+			GameObject ZWworld = Instantiate(ZWL[level], Vector3.zero, ZeroWing.transform.rotation) as GameObject;
+			ZWworld.transform.parent = tempworld.transform;
 			maincam.transform.position = new Vector3(-1.600978f, 52.78742f, -22.96062f);
 			difficulty = Mathf.FloorToInt(level/3);
 			break;
 		case 6:
 			tempworld = Instantiate(RRRRRR, new Vector3(-1.560551f, 41.84143f, -13.47645f), RRRRRR.transform.rotation) as GameObject;
-			GameObject levelzzz = Instantiate(RRL[level], Vector3.zero, RRRRRR.transform.rotation) as GameObject;
-			levelzzz.transform.parent = tempworld.transform;
+			GameObject RRworld = Instantiate(RRL[level], Vector3.zero, RRRRRR.transform.rotation) as GameObject;
+			RRworld.transform.parent = tempworld.transform;
 			maincam.transform.position = new Vector3(1.775461f, 49.6608f, -23.63477f);
 			difficulty = Mathf.FloorToInt(level/2);
 			break;
 		case 7:
-			tempworld = Instantiate(Mario, new Vector3(0, 0, 0), RRRRRR.transform.rotation) as GameObject;
+			tempworld = Instantiate(Mario, Vector3.zero, RRRRRR.transform.rotation) as GameObject;
 			difficulty = level;
 			if(difficulty == 1) {
-				GameObject levelzzzz = Instantiate(MarioD1,  Vector3.zero, RRRRRR.transform.rotation) as GameObject;
-				levelzzzz.transform.parent = tempworld.transform;
+				GameObject effect = Instantiate(MarioD1,  Vector3.zero, RRRRRR.transform.rotation) as GameObject;
+				effect.transform.parent = tempworld.transform;
 			}
 			else if(difficulty==2) {
-				GameObject levelzzzz = Instantiate(MarioD2,  Vector3.zero, RRRRRR.transform.rotation) as GameObject;
-				levelzzzz.transform.parent = tempworld.transform;
+				GameObject effect = Instantiate(MarioD2,  Vector3.zero, RRRRRR.transform.rotation) as GameObject;
+				effect.transform.parent = tempworld.transform;
 			}
 			maincam.transform.position = new Vector3(2.840858f, 59.73129f, -22.39994f);
 			break;
