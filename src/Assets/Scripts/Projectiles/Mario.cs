@@ -2,12 +2,12 @@ using UnityEngine;
 using System.Collections;
 
 public class Mario : MonoBehaviour {
-    int offset;
+    int pieces;
     public GameObject bridge;
 
     void Start()
     {
-        offset = 14;
+        pieces = 14;
     }
 
     IEnumerator destroybridge()
@@ -15,15 +15,15 @@ public class Mario : MonoBehaviour {
         
         float delay = 0.2f;
 
-        while (offset > 0)
+        while (pieces > 0)
         {
             yield return new WaitForSeconds(delay);
-            offset--;
+            pieces--;
             bridge.transform.localPosition -= new Vector3(1, 0, 0);
 
-            bridge.transform.localScale = new Vector3(bridge.transform.localScale.x * offset / (offset + 1), bridge.transform.localScale.y, bridge.transform.localScale.z);
+            bridge.transform.localScale = new Vector3(bridge.transform.localScale.x * pieces / (pieces + 1), bridge.transform.localScale.y, bridge.transform.localScale.z);
             
-            bridge.renderer.material.mainTextureScale = new Vector2(offset, 1);
+            bridge.renderer.material.mainTextureScale = new Vector2(pieces, 1);
         }
         
     }
